@@ -85,6 +85,7 @@ public class ChartPopup : Popup {
 		{
 			GoogleAnalytics.instance.LogScreen("Replay");
 		}
+        popupManager.HidePopup(this);
         SoundManager.PlaySound(KAudioClip.BUTTON);
         GoogleAdsController.Hide();
         Application.LoadLevel("Main");
@@ -99,6 +100,7 @@ public class ChartPopup : Popup {
 
     void handleBackToMenu(GameObject go)
     {
+        popupManager.HidePopup(this);
         SoundManager.PlaySound(KAudioClip.BUTTON);
         GoogleAdsController.Hide();
         Application.LoadLevel("MenuGame");
@@ -157,6 +159,7 @@ public class ChartPopup : Popup {
     void UpdateInfo()
     {
         lblCurrentScore.text = Model.playerInfo.GetScore().ToString();
+        lblAverageScore.text = AverageScore.ToString();
         lblBestScoreAll.text = ScoreControl.getBestChartScore(Model.MapName).ToString();
     }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJSON;
 
 /// <summary>
 /// The price fields are text, including priceAmountMicros, so parse them before doing any

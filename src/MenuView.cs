@@ -1,5 +1,4 @@
 using UnityEngine;
-using Bacon;
 
 public class MenuView : MonoBehaviour {
 	public PopupManager popupManager;

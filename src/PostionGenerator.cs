@@ -10,7 +10,7 @@ public class PostionGenerator
 public static PostionGenerator instance;
 
     //check state
-    public static List<List<Vector2>> lstPosRandom;
+    public static List<List<Vector2>> lstPosRandom = new List<List<Vector2>>();
     /// <summary>
     /// With a 1920 map height, the band's top edge is 960-280 = 680 and its bottom edge is
     /// -(960-800) = -160.

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 
-using Models;
 
 /// <summary>
 /// Builds a chapter grid of map buttons, one chapter after another, with a row of dots that marks

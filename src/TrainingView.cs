@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 
-using Models;
 
 /// <summary>
 /// Same layout as the map grid, but each button is also given the training and loading views.

@@ -148,6 +148,11 @@ public class ChartPopup : Popup {
 
     void DrawChart()
     {
+        // The popup is kept across scenes, so the last game's chart is cleared first.
+        foreach (Transform child in containerChart.transform)
+        {
+            Destroy(child.gameObject);
+        }
         // The background sets HightestScore, which DrawDot then uses to scale dots, so it must run
         // first.
         DrawLineBG(HightScoreInList);

@@ -208,6 +208,7 @@ public class TrainingMapView : MonoBehaviour {
 
 		GameObject Current = Slider.transform.FindChild("ChapterBullet_" + (currentChapter + 1)).gameObject;
 		setBullet (Current, true);	
+		lastBulletChapter = (currentChapter + 1).ToString();
 
 
 		float chapterWidth = 1080f;

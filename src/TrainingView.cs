@@ -203,6 +203,7 @@ public class TrainingView : MonoBehaviour {
 		
 		GameObject Current = Slider.transform.FindChild("ChapterBullet_" + (currentChapter + 1)).gameObject;
 		setBullet (Current, true);	
+		lastBulletChapter = (currentChapter + 1).ToString();
 		
 		
 		float chapterWidth = 1080f;

@@ -28,6 +28,9 @@ namespace UnityEngine
         static AsyncOperation pendingOperation;
         static bool building;
 
+        /// <summary>Raised with the scene's name before a scene load unloads the current one.</summary>
+        public static event Action<string> Loading;
+
         public static IEnumerable<GameObject> All { get { return objects.ToList(); } }
         public static string LoadedScene { get { return loadedLevel < 0 ? null : scenes[loadedLevel].Key; } }
 
@@ -38,7 +41,7 @@ namespace UnityEngine
             scenes.Add(new KeyValuePair<string, Action>(name, build));
         }
 
-        /// <summary>Destroys everything, kept objects too, and forgets pending work: a fresh world.</summary>
+        /// <summary>Destroys everything, kept objects too, forgets pending work and restarts the clock: a fresh world.</summary>
         public static void Reset()
         {
             foreach (GameObject go in objects.ToList()) go.DestroyNow();
@@ -51,9 +54,11 @@ namespace UnityEngine
             pendingLevel = -1;
             loadedLevel = -1;
             quitRequested = false;
+            now = 0;
+            frameCount = 0;
         }
 
-        internal static int IndexOf(string name)
+        public static int IndexOf(string name)
         {
             int index = scenes.FindIndex(s => s.Key == name);
             if (index < 0) LogError("Level '" + name + "' couldn't be loaded because it is not registered");
@@ -77,6 +82,7 @@ namespace UnityEngine
 
         static void Load(int index)
         {
+            if (Loading != null) Loading(scenes[index].Key);
             foreach (GameObject go in objects.ToList())
                 if (!go.destroyed && go.transform.parent == null && !go.kept) go.DestroyNow();
             loadedLevel = index;

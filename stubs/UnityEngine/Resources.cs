@@ -9,7 +9,9 @@ namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        public string text { get; internal set; }
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { this.text = text; }
+        public string text { get; private set; }
     }
 
     public static class Resources
@@ -42,7 +44,7 @@ namespace UnityEngine
             switch (Path.GetExtension(file).ToLowerInvariant())
             {
                 case ".json": case ".txt": case ".bytes":
-                    asset = new TextAsset { name = name, text = File.ReadAllText(file) };
+                    asset = new TextAsset(File.ReadAllText(file)) { name = name };
                     break;
                 case ".wav": case ".ogg": case ".mp3":
                     asset = new AudioClip { name = name, length = 0 };
@@ -80,7 +82,7 @@ namespace UnityEngine
         static void Set(string key, string value)
         {
             Values[key] = value;
-            File.WriteAllText(file, JsonSerializer.Serialize(values));
+            File.WriteAllText(file, JsonSerializer.Serialize(values, new JsonSerializerOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
         }
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }

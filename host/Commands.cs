@@ -52,7 +52,18 @@ public static class Commands
                 Console.WriteLine("unknown command: " + line.Trim() + "\n" + Help);
                 return;
         }
-        Engine.Step();
+        Step();
+    }
+
+    /// <summary>One frame, and more while a frame loads a scene, so that a new scene has started.</summary>
+    static void Step()
+    {
+        int loads;
+        do
+        {
+            loads = Engine.loads;
+            Engine.Step();
+        } while (loads != Engine.loads && !Engine.quitRequested);
     }
 
     static GameObject Find(string name)

@@ -11,6 +11,8 @@ namespace UnityEngine
     {
         public static float timeStep = 0.02f;
         public static bool quitRequested;
+        /// <summary>How many scene loads have been carried out.</summary>
+        public static int loads;
         /// <summary>Exceptions and errors logged while the scripts ran.</summary>
         public static readonly List<string> errors = new List<string>();
 
@@ -86,6 +88,7 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToList())
                 if (!go.destroyed && go.transform.parent == null && !go.kept) go.DestroyNow();
             loadedLevel = index;
+            loads++;
             building = true;
             try { scenes[index].Value(); }
             finally { building = false; }

@@ -201,10 +201,10 @@ public class ScoreControl : MonoBehaviour {
     /// <returns></returns>
     public static ChartScore GetChartScore(string mapName)
     {
-        // Exact name match with the first entry winning. An unknown map gets a new entry appended,
-        // so the result is never null.
+        // Exact name match with the first entry winning, among the stored entries. An unknown map
+        // gets a new entry appended, so the result is never null.
         ChartScore item = null;
-        foreach (ChartScore chartScore in lstChartScores)
+        foreach (ChartScore chartScore in getAllChartScore())
         {
             if (chartScore.MapName.Equals(mapName))
             {

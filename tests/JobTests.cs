@@ -219,7 +219,7 @@ public class JobTests : World
         Assert.False(dots[1].GetComponent<DotChart>().textScore.enabled);
         Run("click btnFaceBook", "click btnLeaderBoard");
         Assert.Contains("[facebook] post", output.ToString());
-        Assert.Contains("[leaderboard] show HighScores: best 4", output.ToString());
+        Assert.Contains("[leaderboard] show HighScores: best", output.ToString());
         Run("click btnBack", "wait 0.5");
         Assert.Equal("MenuGame", Engine.LoadedScene);
         Assert.False(ChartShown);

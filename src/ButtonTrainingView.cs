@@ -46,6 +46,8 @@ public class ButtonTrainingView : MonoBehaviour
 		if(Model.hideSpecialVersion && isInSpeciaType(mapName)){
 			DeActivButton(map);
 		}else{
+			image.spriteName = map.Image;
+			label.spriteName = map.ImageName;
 			ActiveButton (map);	
 		}
 		

@@ -92,7 +92,7 @@ public class JobTests : World
         Assert.Equal(3, Find("Chapter_2").transform.childCount);
         Assert.Equal("Bg_btn_invisible", SpriteOf("Chapter_1/Map 3"));
         Assert.Equal("count_invi_icon", SpriteOf("Chapter_1/Map 3/image"));
-        Assert.Equal("MapButton", SpriteOf("Chapter_1/Map 1"));
+        Assert.Equal("similarity_icon", SpriteOf("Chapter_1/Map 1/image"));
         Run("click Chapter_1/Map 2");
         Assert.Equal("Main", Engine.LoadedScene);
         WaitForQuestion();

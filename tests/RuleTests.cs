@@ -232,6 +232,7 @@ public class RuleTests : World
 
         Hashtable table = new Hashtable { { "a", new ArrayList { 1, "x", true } } }.toJson().hashtableFromJson();
         Assert.Equal(new ArrayList { 1.0, "x", true }, table["a"]);
+        Assert.Equal("{\"a\":[1,\"x\",true]}", table.toJson());
         Assert.Null("{\"a\":1}".arrayListFromJson());
         Assert.Equal("{\"k\":\"v\"}", new Dictionary<string, string> { { "k", "v" } }.toJson());
 

@@ -100,6 +100,8 @@ public static class Commands
         if (sprite != null && sprite.fillAmount < 1) text.Append(" fill=").Append(sprite.fillAmount.ToString("0.##"));
         UIToggle toggle = go.GetComponent<UIToggle>();
         if (toggle != null) text.Append(" toggle=").Append(toggle.value);
+        UIPopupList list = go.GetComponent<UIPopupList>();
+        if (list != null) text.Append(" value=").Append(list.value);
         UIProgressBar bar = go.GetComponent<UIProgressBar>();
         if (bar != null) text.Append(" value=").Append(bar.value.ToString("0.##"));
         MeshFilter mesh = go.GetComponent<MeshFilter>();

@@ -149,11 +149,13 @@ public class UIPopupList : MonoBehaviour
         if (mChild != null) { Destroy(mChild); mChild = null; return; }
         mChild = new GameObject("Drop-down List");
         mChild.transform.parent = transform;
+        mChild.transform.localPosition = Vector3.zero;
         foreach (string item in items)
         {
             var label = new GameObject(item).AddComponent<UILabel>();
             label.text = item;
             label.transform.parent = mChild.transform;
+            label.transform.localPosition = new Vector3(0, -60 * mChild.transform.childCount, 0);
             string chosen = item;
             UIEventListener.Get(label.gameObject).onClick = go => { value = chosen; Destroy(mChild); mChild = null; };
         }

@@ -67,7 +67,8 @@ public class GameController : MonoBehaviour {
 			resultControl.ResetUI();
 		}
 
-		mechanic = GetBlockOf(questionIndex).Mechanics[Random.Range(0, GetBlockOf(questionIndex).Mechanics.Count)];
+		List<Mechanic> mechanics = GetBlockOf(questionIndex).Mechanics;
+		mechanic = mechanics[Random.Range(0, mechanics.Count)];
 		MechanicConfig config = getCurrenMechanicConfig();
 		TimeAnswer = Mathf.Max(config.MinTime, config.Time - Config.timeDecreasePerQuestion * questionIndex);
 		questionIndex++;

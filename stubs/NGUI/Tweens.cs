@@ -30,10 +30,16 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    protected static T Begin<T>(GameObject go, float duration) where T : UITweener
+    /// <summary>The object's tween of this kind, added where it has none.</summary>
+    protected static T Get<T>(GameObject go) where T : UITweener
     {
         T tween = go.GetComponent<T>();
-        if (tween == null) tween = go.AddComponent<T>();
+        return tween != null ? tween : go.AddComponent<T>();
+    }
+
+    /// <summary>Restarts the tween, whose from and to are set, over the duration.</summary>
+    protected static T Begin<T>(T tween, float duration) where T : UITweener
+    {
         tween.duration = duration;
         tween.elapsed = 0;
         tween.method = Method.Linear;
@@ -50,10 +56,10 @@ public class TweenScale : UITweener
 
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
     {
-        TweenScale tween = go.GetComponent<TweenScale>() ?? go.AddComponent<TweenScale>();
+        TweenScale tween = Get<TweenScale>(go);
         tween.from = go.transform.localScale;
         tween.to = scale;
-        return Begin<TweenScale>(go, duration);
+        return Begin(tween, duration);
     }
 }
 
@@ -64,10 +70,10 @@ public class TweenPosition : UITweener
 
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
-        TweenPosition tween = go.GetComponent<TweenPosition>() ?? go.AddComponent<TweenPosition>();
+        TweenPosition tween = Get<TweenPosition>(go);
         tween.from = go.transform.localPosition;
         tween.to = pos;
-        return Begin<TweenPosition>(go, duration);
+        return Begin(tween, duration);
     }
 }
 
@@ -78,10 +84,10 @@ public class TweenRotation : UITweener
 
     public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
     {
-        TweenRotation tween = go.GetComponent<TweenRotation>() ?? go.AddComponent<TweenRotation>();
+        TweenRotation tween = Get<TweenRotation>(go);
         tween.from = go.transform.localRotation;
         tween.to = rot;
-        return Begin<TweenRotation>(go, duration);
+        return Begin(tween, duration);
     }
 }
 
@@ -93,11 +99,11 @@ public class TweenColor : UITweener
 
     public static TweenColor Begin(GameObject go, float duration, Color color)
     {
-        TweenColor tween = go.GetComponent<TweenColor>() ?? go.AddComponent<TweenColor>();
+        TweenColor tween = Get<TweenColor>(go);
         UIWidget w = go.GetComponent<UIWidget>();
         tween.from = w != null ? w.color : Color.white;
         tween.to = color;
-        return Begin<TweenColor>(go, duration);
+        return Begin(tween, duration);
     }
 }
 
@@ -109,11 +115,11 @@ public class TweenAlpha : UITweener
 
     public static TweenAlpha Begin(GameObject go, float duration, float alpha)
     {
-        TweenAlpha tween = go.GetComponent<TweenAlpha>() ?? go.AddComponent<TweenAlpha>();
+        TweenAlpha tween = Get<TweenAlpha>(go);
         UIWidget w = go.GetComponent<UIWidget>();
         tween.from = w != null ? w.alpha : 1f;
         tween.to = alpha;
-        return Begin<TweenAlpha>(go, duration);
+        return Begin(tween, duration);
     }
 }
 

@@ -19,13 +19,19 @@ namespace UnityEngine
         /// <summary>The folder that holds the resources; "Resources" beside the program unless set.</summary>
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+        static readonly Dictionary<string, string> files = new Dictionary<string, string>();
 
         public static Object Load(string path, Type type)
         {
             string dir = Path.GetDirectoryName(Path.Combine(root, path));
-            string file = Directory.Exists(dir)
-                ? Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f) == Path.GetFileName(path)).OrderBy(f => f).FirstOrDefault()
-                : null;
+            string file;
+            if (!files.TryGetValue(dir + "|" + path, out file))
+            {
+                file = Directory.Exists(dir)
+                    ? Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f) == Path.GetFileName(path)).OrderBy(f => f).FirstOrDefault()
+                    : null;
+                files[dir + "|" + path] = file;
+            }
             Object asset = file == null ? null : Asset(file);
             return type.IsInstanceOfType(asset) ? asset : null;
         }

@@ -38,6 +38,8 @@ public class ButtonMapView : MonoBehaviour
 		Map map = MapControl.get(mapName);
 		
 		setImage(map.Image);
+		if (starData != string.Empty)
+			UpdateStar (int.Parse (starData));
 
 		ActiveButton ();
 	}

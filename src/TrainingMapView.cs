@@ -111,6 +111,7 @@ public class TrainingMapView : MonoBehaviour {
 			foreach (UnityEngine.TextAsset map in co.Maps) {
 				GameObject objMap = Instantiate(refabMap, new Vector3 (0, 0, 0), refabMap.transform.rotation) as GameObject;
 				objMap.name = "Map "+(i+1);
+				starData = getStarDataBy(co.Name, i);
 					ButtonMapView item = objMap.GetComponent<ButtonMapView>();
 					item.transform.parent = chapterObj.transform;
 					item.transform.localScale = refabMap.transform.localScale;

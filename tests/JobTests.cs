@@ -104,8 +104,12 @@ public class JobTests : World
     public void TrainingSceneFollowsTheCentredChapterAndStartsAMap()
     {
         Start();
+        StarMapInfo.Instance.SaveStarMap("_1", 1, 2);
         Run("scene Training", "wait 0.2");
         Assert.Equal("4", Find("Chapter_1/Map 4").GetComponent<ButtonMapView>().textRound.text);
+        Assert.Equal(new[] { Texturekeys.STAR_ACTIVE, Texturekeys.STAR_ACTIVE, Texturekeys.STAR_DEACTIVE },
+            Find("Chapter_1/Map 2").GetComponent<ButtonMapView>().lstStar.Select(star => star.spriteName));
+        Assert.All(Find("Chapter_1/Map 1").GetComponent<ButtonMapView>().lstStar, star => Assert.Equal(Texturekeys.STAR_DEACTIVE, star.spriteName));
         Run("drag Chapter_1");
         Assert.Equal("bullet_acctive", SpriteOf("ChapterBullet_1"));
         Assert.Equal("bullet", SpriteOf("ChapterBullet_2"));

@@ -23,7 +23,10 @@ public class ButtonTrainingView : MonoBehaviour
 	{
 		
 		Map map = MapControl.get(mapName);
-		ActiveButton (map);
+		// A special mode that UpdateInfo disabled stays without a click handler.
+		if(!(Model.hideSpecialVersion && isInSpeciaType(mapName))){
+			ActiveButton (map);
+		}
 	}
 	#region update ui
 	
@@ -114,7 +117,6 @@ public class ButtonTrainingView : MonoBehaviour
 		Model.Reset ();
 		Model.isTestingMode = true;
 		Application.LoadLevel("Main");
-		SoundManager.PlaySound (KAudioClip.BUTTON, TypeSoundX.Sound, false);
 	}
 	#endregion
 }

@@ -34,6 +34,7 @@ public class FramesPerSecond : MonoBehaviour {
 			}else bShow = true;
 		}
 		
+		text.enabled = bShow;
 		text.text = "fps: " + fps.ToString ();
 	}
 }

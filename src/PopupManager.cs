@@ -16,9 +16,9 @@ public class PopupManager : MonoBehaviour {
     { 
         if (Api)
         {
-            // A second manager destroys itself, yet still runs FindAllChild below on the object
-            // being destroyed.
+            // A second manager destroys itself and looks for no popups.
             DestroyImmediate(this.gameObject);
+            return;
         }
         else
         {

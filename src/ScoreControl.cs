@@ -258,12 +258,10 @@ public class ScoreControl : MonoBehaviour {
         string jsonString = PlayerPrefs.GetString("ChartScore");
         IDictionary dict = MiniJSON.jsonDecode(jsonString) as IDictionary;
         ArrayList arrList = dict["ChartData"] as ArrayList;
-        lstCache = new List<PlayerScore>();
+        lstChartScores = new List<ChartScore>();
 
         for (int i = 0; i < arrList.Count; i++)
         {
-            // Appends without clearing, so this relies on the list being empty, as
-            // getAllChartScore ensures.
             lstChartScores.Add(new ChartScore(arrList[i] as Hashtable));
         }
     }

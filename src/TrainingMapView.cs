@@ -28,10 +28,11 @@ public class TrainingMapView : MonoBehaviour {
 
 	void Awake()
 	{
-		// Without loaded data the scene goes back to the menu and nothing is built.
+		// Without loaded data the scene goes back to the menu, nothing is built and Start is skipped.
 		if (!Model.IsLoader)
 		{
 			Application.LoadLevel("MenuGame");
+			enabled = false;
 			return ;
 		}
 

@@ -75,8 +75,8 @@ public class TrainingScoreView : MonoBehaviour
 		}
 		else if (score < map.Star2)
 		{
-			// Stars light only in order and at most one per call. startActive counts the lit
-			// stars, and only ResetView lowers it.
+			// Every star up to the threshold passed lights, even when one update passes two.
+			// startActive counts the lit stars, and only ResetView lowers it.
 			if (this.startActive == 0)
 			{
 				this.ActiveStar(this.star1);
@@ -86,8 +86,9 @@ public class TrainingScoreView : MonoBehaviour
 		}
 		else if (score < map.Star3)
 		{
-			if (this.startActive == 1)
+			if (this.startActive < 2)
 			{
+				this.ActiveStar(this.star1);
 				this.ActiveStar(this.star2);
 				this.startActive = 2;
 			}
@@ -95,8 +96,10 @@ public class TrainingScoreView : MonoBehaviour
 		}
 		else
 		{
-			if (this.startActive == 2)
+			if (this.startActive < 3)
 			{
+				this.ActiveStar(this.star1);
+				this.ActiveStar(this.star2);
 				this.ActiveStar(this.star3);
 				this.startActive = 3;
 			}

@@ -93,6 +93,8 @@ public class JobTests : World
         Assert.Equal("Bg_btn_invisible", SpriteOf("Chapter_1/Map 3"));
         Assert.Equal("count_invi_icon", SpriteOf("Chapter_1/Map 3/image"));
         Assert.Equal("similarity_icon", SpriteOf("Chapter_1/Map 1/image"));
+        Run("click Chapter_1/Map 3", "wait 0.1");
+        Assert.Equal("MenuGame", Engine.LoadedScene);
         Run("click Chapter_1/Map 2");
         Assert.Equal("Main", Engine.LoadedScene);
         WaitForQuestion();
@@ -190,6 +192,14 @@ public class JobTests : World
         WaitForQuestion();
         Assert.Equal(Texturekeys.STAR_ACTIVE, SpriteOf("TrainingScore/Star2"));
         Assert.Equal(8 * 0.8f / 12, Find("TrainingScore/ProgressBar").GetComponent<UISprite>().fillAmount);
+
+        UseMap("Jump", 10, Config.XiXamType, 0).Star2 = 4;
+        Play("Jump");
+        Answer(true);
+        WaitForQuestion();
+        Assert.Equal(Texturekeys.STAR_ACTIVE, SpriteOf("TrainingScore/Star1"));
+        Assert.Equal(Texturekeys.STAR_ACTIVE, SpriteOf("TrainingScore/Star2"));
+        Assert.Equal(2, Model.playerInfo.star);
     }
 
     [Fact]

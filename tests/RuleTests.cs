@@ -29,10 +29,13 @@ public class RuleTests : World
         ScoreControl.SaveChartScore(100, "Count");
         for (int i = 1; i <= ChartScore.MAX_SCORE_SAVE; i++) ScoreControl.SaveChartScore(i, "Count");
         ScoreControl.lstChartScores.Clear();
+        ScoreControl.SaveChartScore(7, "Puzzle");
+        ScoreControl.lstChartScores.Clear();
         ChartScore chart = ScoreControl.GetChartScore("Count");
         Assert.Equal(Enumerable.Range(1, ChartScore.MAX_SCORE_SAVE), chart.lstScore);
         Assert.Equal(100, chart.BestScore);
         Assert.Equal(465, chart.GetTotalScore());
+        Assert.Equal(7, ScoreControl.getBestChartScore("Puzzle"));
         Assert.Equal(0, ScoreControl.getBestChartScore("Memory"));
     }
 
@@ -141,6 +144,12 @@ public class RuleTests : World
         Assert.Equal(new[] { "repeat" }, fired);
         Engine.Run(1f);
         Assert.Equal(new[] { "repeat", "repeat", "replacement", "repeat", "once" }, fired);
+        Async.Call(() => fired.Add("later"), 5f);
+        Async.Call(() => fired.Add("stopped"), 0f, "reused").Stop();
+        Engine.Run(0.1f);
+        Async.Call(() => fired.Add("reused"), 0f, "reused");
+        Engine.Run(0.1f);
+        Assert.Equal("reused", fired.Last());
 
         int ticks = 0;
         TimeCounter counter = new TimeCounter().Init(0.25f, () => ticks++);

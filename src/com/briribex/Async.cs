@@ -47,8 +47,10 @@ public static class Async {
     bool pendingRemove = false;
     for(int i=0; i<_queue.Count; i++){
       Callback item = _queue[i];
-      if(item._time > BehaviourX.realTime)
-        break;
+      // Dead items are sorted after every alive one, so a future alive item does not end the
+      // pass before they are cleaned up.
+      if(item.isAlive && item._time > BehaviourX.realTime)
+        continue;
 
       if(item.isAlive){
         // Each item fires at most once per frame. Example: Start(2) at realTime 10 with

@@ -399,7 +399,7 @@ public class ImageControlGUI : MonoBehaviour
         {
             return;
         }
-        TweenScale.Begin((GameObject)ui.gameObject, timeFadeOut, baseScale);
+        TweenScale.Begin((GameObject)ui.gameObject, timeFadeIn, baseScale);
         com.briribex.Async.Call(() =>
         {
             FadeOutImage(timeFadeOut, timeFadeIn, ui, colorIn, colorOut, baseScale, downScale);

@@ -221,8 +221,9 @@ public class MathControlGUI : MonoBehaviour {
 			}
 		}
 		// When an operand is 0 or 1, another operator can give the same result, for example 2 + 0
-		// and 2 - 0, so these cases go through a check of the sum.
-		if (num1 == 0 || num1 == 1 || num2 == 0 || num2 == 1) {
+		// and 2 - 0, and so can 2 + 2 and 2 * 2 or 4 - 2 and 4 / 2, so these cases go through a
+		// check of the sum.
+		if (num1 == 0 || num1 == 1 || num2 == 0 || num2 == 1 || num1 + num2 == num1 * num2 || num1 - num2 == num1 / num2) {
 			// speacial case
 			aux = this.RandomExpecialOperator(operatorIndex,num1,num2,result);
 		} else {
@@ -272,9 +273,8 @@ public class MathControlGUI : MonoBehaviour {
 			}
 		}
 
-		// Falls back to a fixed pair when no draw matched. When the match comes on the last try, i
-		// is also 30, so this branch replaces that match too.
-		if (i >= 30) {
+		// Falls back to a fixed pair only when no draw matched.
+		if (!ok) {
 			aux = this.GetSpecialOperator(operatorIndex);
 		}
 
@@ -457,6 +457,7 @@ public class MathControlGUI : MonoBehaviour {
 	/// Also called from outside. Destroying the container takes its children with it.
 	/// </summary>
 	public void DestroyGUI() {
+		com.briribex.Async.KillCallById("MathAnswerBlink");
 		Destroy(this.qGO);
 		Destroy(this.answerGO);
 		Destroy(this.goContainer);
@@ -512,7 +513,8 @@ public class MathControlGUI : MonoBehaviour {
 	
 	/// <summary>
 	/// Fade out and fade in call each other through delayed calls, so the blinking lasts until qGO
-	/// is destroyed. The null check is what ends it.
+	/// is destroyed. The null check is what ends it, and the calls share one id, so the next
+	/// question's blink replaces this one.
 	/// </summary>
 	void EffectQuestionFadeOut() {
 		if (this.qGO == null) {
@@ -525,7 +527,7 @@ public class MathControlGUI : MonoBehaviour {
 		
 		com.briribex.Async.Call(() => {
 			this.EffectQuestionFadeIn();
-		}, timeTween, null, null);
+		}, timeTween, "MathQuestionBlink", null);
 	}
 	
 	void EffectQuestionFadeIn() {
@@ -540,7 +542,7 @@ public class MathControlGUI : MonoBehaviour {
 		
 		com.briribex.Async.Call(() => {
 			this.EffectQuestionFadeOut();
-		}, timeTween, null, null);
+		}, timeTween, "MathQuestionBlink", null);
 	}
 	
 	/// <summary>
@@ -584,7 +586,8 @@ public class MathControlGUI : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Blinks the answer the same way as the question mark, until answerGO is destroyed.
+	/// Blinks the answer the same way as the question mark, until answerGO is destroyed or
+	/// DestroyGUI stops it.
 	/// </summary>
 	void fadeOut() {
 		if (this.answerGO == null) {
@@ -597,7 +600,7 @@ public class MathControlGUI : MonoBehaviour {
 		
 		com.briribex.Async.Call(() => {
 			this.fadeIn();
-		}, timeTween, null, null);
+		}, timeTween, "MathAnswerBlink", null);
 	}
 	
 	void fadeIn() {
@@ -612,7 +615,7 @@ public class MathControlGUI : MonoBehaviour {
 		
 		com.briribex.Async.Call(() => {
 			this.fadeOut();
-		}, timeTween, null, null);
+		}, timeTween, "MathAnswerBlink", null);
 	}
 	
 	void createBackground() {

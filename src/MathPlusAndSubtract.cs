@@ -30,11 +30,10 @@ public class MathPlus {
 	}
 
 	/// <summary>
-	/// Starting at 0 means num1 = 0 makes it draw until it gets something else, while any other
-	/// num1 gets 0 back at once.
+	/// Draws until it gets a number other than num1.
 	/// </summary>
 	public static int GetOtherResult (int num1) {
-		int value = 0;
+		int value = num1;
 		while (value == num1) {
 			value = Random.Range(Config.minNumber, Config.maxNumber);
 		}

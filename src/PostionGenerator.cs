@@ -36,10 +36,11 @@ public static PostionGenerator instance;
  
     public static List<Vector2> GetLisPosRandom()
     {
-        if(lstPosRandom.Count <= 0){
+        // Generates again until at least one layout holds 10 positions.
+        while(lstPosRandom.Count <= 0){
             StartGeneratePos();
         }
-        List<Vector2> lstRandom = lstPosRandom[Random.Range(0, lstPosRandom.Count - 1)];
+        List<Vector2> lstRandom = lstPosRandom[Random.Range(0, lstPosRandom.Count)];
         // Reverse changes the stored layout in place, so returning the same layout again gives the
         // opposite order.
         lstRandom.Reverse();
@@ -86,9 +87,9 @@ public static PostionGenerator instance;
         while (n >= 0)
         {
             Vector2 node = GetRandomNode(map, top, bot, left, right, widthObj, heightObj);
-            // A result of (0,0) means no free spot was found within the retry limit, so placement
+            // A result of (-1,-1) means no free spot was found within the retry limit, so placement
             // stops here. Because the loop runs while n >= 0, up to n+1 positions are made.
-            if (node.x == 0 && node.y == 0)
+            if (node.x < 0 && node.y < 0)
                 break;
 
             node = AnhXaNode(node, top, bot, left, right, widthObj, heightObj);
@@ -140,7 +141,7 @@ public static PostionGenerator instance;
             }
             maxRandom--;
         }
-        return new Vector2(0, 0);
+        return new Vector2(-1, -1);
     }
    
     private static bool CheckPosValid(int[,] map, int posX, int posY, int widthObj, int heightObj)

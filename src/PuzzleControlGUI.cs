@@ -131,8 +131,9 @@ public class PuzzleControlGUI : MonoBehaviour
 				meshFilter.hideFlags = HideFlags.None;
 				renderer.hideFlags = HideFlags.None;
 				
-				// The mesh created above is discarded; the shared puzzle mesh is used so all
+				// The mesh created above is destroyed; the shared puzzle mesh is used so all
 				// pieces draw from one set of meshes.
+				Destroy(subMeshPic);
 				subMeshPic = puz.lstMesh[y*width + x];
 				meshFilter.sharedMesh = subMeshPic;
 				
@@ -220,6 +221,7 @@ public class PuzzleControlGUI : MonoBehaviour
 		meshFilter.hideFlags = HideFlags.None;
 		renderer.hideFlags = HideFlags.None;
 		
+		Destroy(subMeshPic);
 		subMeshPic = puz.Full;
 		meshFilter.sharedMesh = subMeshPic;
 	}

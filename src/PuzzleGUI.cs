@@ -63,12 +63,13 @@ public class PuzzleGUI : MonoBehaviour {
 			};
 		private List<Vector3[]> lstVertCircle = new List<Vector3[]> ();
 		/// <summary>
-		/// The first instance persists across scene loads; any later copy is destroyed. init()
-		/// still runs on the destroyed copy and builds all its puzzles.
+		/// The first instance persists across scene loads; any later copy is destroyed and builds
+		/// no puzzles.
 		/// </summary>
 		private void Awake(){
 				if (instance) {
 						DestroyImmediate (gameObject);
+						return;
 				} else {
 						DontDestroyOnLoad (gameObject);
 						instance = this;
@@ -167,9 +168,9 @@ public class PuzzleGUI : MonoBehaviour {
 						v4[i] = Quaternion.Euler (0, 0, 180) * vertCircle [i];
 						v4 [i] = new Vector3 (v4 [i].x * bound, v4 [i].y * bound);
 				}
-				// lstVertCircle is appended to on every call and never cleared, but only indices 0
-				// to 3 are read, so all puzzles use the tab shapes sized by the first puzzle's
-				// margin (the 2x1 grid of the first image).
+				// lstVertCircle is cleared on every call, so each puzzle's tabs are sized by its own
+				// margin.
+				lstVertCircle.Clear();
 				lstVertCircle.Add(v1);
 				lstVertCircle.Add (v2);
 				lstVertCircle.Add (v3);
@@ -216,16 +217,20 @@ public class PuzzleGUI : MonoBehaviour {
 										combine [k].transform = matrix;
 								}
 								cellMesh.CombineMeshes (combine);
+								for (int k = 0; k < combine.Length; k++) {
+										Destroy (combine [k].mesh);
+								}
 								puzzle.lstMesh.Add(cellMesh);
 
-								// The full-picture quad is rebuilt for every piece and only the
-								// last one is kept in puzzle.Full.
+								// The full-picture quad is rebuilt for every piece; only the last
+								// one is kept in puzzle.Full and the one before is destroyed.
 								Mesh fullMesh = new Mesh ();
 								fullMesh.hideFlags = HideFlags.DontSave; 
 								fullMesh.vertices = QuadVertices(new Rect(0,0,1,1));
 								fullMesh.uv = MeshUtils.QuadUV(new Rect(0, 0, 1, 1), null);
 								fullMesh.triangles = new int[] { 0, 2, 1, 3, 2, 0 };
 								fullMesh.RecalculateBounds();
+								Destroy(puzzle.Full);
 								puzzle.Full = fullMesh;
 						}
 				}

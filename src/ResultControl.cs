@@ -608,7 +608,7 @@ public class ResultControl : MonoBehaviour {
 				return i+1;
 			}
 		}
-		return 1;
+		return sizeList;
 	}
 
 	void ResetInfoTimeOut()

@@ -154,11 +154,6 @@ public class TestPuzzle : MonoBehaviour
 
                 int[] rndP = { rT, rR, rB, rL };
 
-                rndP[0] = 1;
-                rndP[1] = 1;
-                rndP[2] = 1;
-                rndP[3] = 1;
-
                 lstPieceCor.Add(rndP);
             }
         }
@@ -331,11 +326,17 @@ public class TestPuzzle : MonoBehaviour
                     combine[k].transform = combineMat;
                 }
 
+                Destroy(mesh);
                 mesh = new Mesh();
 
                 // CombineMeshes keeps the per-vertex UVs, so each piece still samples its own part
                 // of the image after being moved.
                 mesh.CombineMeshes(combine);
+
+                for (int k = 0; k < combine.Length; k++)
+                {
+                    Destroy(combine[k].mesh);
+                }
 
 
                 mesh.RecalculateBounds();

@@ -83,6 +83,44 @@ public class GameRuleTests : World
         Assert.Equal("2/2", Text("TrainingScore/questAnswer"));
     }
 
+    static int LiveCalls()
+    {
+        var queue = (System.Collections.Generic.List<com.briribex.Callback>)typeof(com.briribex.Async)
+            .GetField("_queue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        return queue.Count(c => c != null && c.isAlive);
+    }
+
+    [Fact]
+    public void OperatorDecoysGiveAnotherResultAndOnlyTheShownPuzzleBlinks()
+    {
+        UseMap("Operators", 5, Config.OperatorType, 11);
+        Play("Operators");
+        Run("wait 0.5");
+        int calls = LiveCalls();
+        Answer(true);
+        WaitForQuestion();
+        Run("wait 0.5");
+        Assert.Equal(calls, LiveCalls());
+
+        MathControlGUI math = Find("MathControl").GetComponent<MathControlGUI>();
+        string multiply = MathGUI.instance.listOperator[2].GetComponent<UISprite>().spriteName;
+        for (int i = 0; i < 30; i++)
+        {
+            math.ShowMathType2GUI(2, 0, 2, 4, 1);
+            GameObject decoy = (GameObject)typeof(ResultControl).GetField("rSprite", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Result);
+            Assert.NotEqual(multiply, decoy.GetComponent<UISprite>().spriteName);
+        }
+    }
+
+    [Fact]
+    public void PuzzleTabsStayInsideThePictureAtEveryGridSize()
+    {
+        Play("TestingMap");
+        foreach (Puzzle puzzle in PuzzleGUI.instance.lstPuzzle.SelectMany(puzzles => puzzles))
+            foreach (Mesh mesh in puzzle.lstMesh)
+                Assert.All(mesh.uv, uv => Assert.True(uv.x >= 0 && uv.x <= 1 && uv.y >= 0 && uv.y <= 1));
+    }
+
     [Fact]
     public void EndOfAGameSavesBestsOnlyWhenBeatenAndTheTutorialEndsBeginnerMode()
     {

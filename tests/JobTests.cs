@@ -291,5 +291,8 @@ public class JobTests : World
             Assert.Equal(mesh.vertexCount, mesh.uv.Length);
         }
         Assert.Equal(-200, Find("Container/Piece_0x0").transform.localPosition.x);
+        bool leftTab = Find("Container/Piece_0x0").GetComponent<MeshFilter>().mesh.uv.Max(uv => uv.x) > 0.501f;
+        bool rightTab = Find("Container/Piece_1x0").GetComponent<MeshFilter>().mesh.uv.Min(uv => uv.x) < 0.499f;
+        Assert.NotEqual(leftTab, rightTab);
     }
 }

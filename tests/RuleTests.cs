@@ -63,6 +63,7 @@ public class RuleTests : World
     [Fact]
     public void MathNumbersStayInsideTheNumberSpritesAtEveryLevel()
     {
+        var others = new HashSet<int>();
         for (int level = 0; level < 12; level++)
         {
             for (int i = 0; i < 200; i++)
@@ -77,6 +78,9 @@ public class RuleTests : World
                 Assert.True(divide.num2 >= 1 && num1 % divide.num2 == 0);
                 Assert.Equal(num1 / divide.num2, divide.result);
                 int plus1 = MathPlus.RandomPlusSpecialNum1(level);
+                int other = MathPlus.GetOtherResult(plus1);
+                Assert.NotEqual(plus1, other);
+                others.Add(other);
                 int sum = MathPlus.getRandomResult(plus1, level);
                 Assert.InRange(MathPlus.getNum2(plus1, sum), 0, Config.maxNumber);
                 Assert.InRange(sum, 0, Config.maxNumber);
@@ -84,6 +88,7 @@ public class RuleTests : World
                 Assert.InRange(MathSubtract.getResult(minus1, MathSubtract.RandomNum2(minus1, level)), 0, Config.maxNumber);
             }
         }
+        Assert.True(others.Count > 1);
     }
 
     [Fact]
@@ -200,6 +205,11 @@ public class RuleTests : World
     [Fact]
     public void GeneratedPositionsDoNotOverlap()
     {
+        for (int i = 0; i < 40; i++)
+        {
+            PostionGenerator.lstPosRandom.Clear();
+            Assert.True(PostionGenerator.GetLisPosRandom().Count >= 10);
+        }
         List<Vector2> positions = PostionGenerator.StartCreate(10, 210, 210, 280, 800);
         Assert.True(positions.Count >= 5);
         foreach (Vector2 p in positions)

@@ -12,16 +12,12 @@ public class TrainingScoreView : MonoBehaviour
 
 	public UILabel questAnswer;
 
-	private int startActive;
-
-	public TrainingScoreView()
-	{
-	}
+	private int activeStars;
 
 	public void ResetView()
 	{
 		this.uiProcessBar.fillAmount = 0f;
-		this.startActive = 0;
+		this.activeStars = 0;
 		this.DeActiveAllStar();
 		this.UpdateQuestAnswer(0, 0);
 		this.Hide();
@@ -56,12 +52,12 @@ public class TrainingScoreView : MonoBehaviour
 
 	public void Show()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 	}
 
 	public void Hide()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public void UpdateScore(Map map)
@@ -71,43 +67,43 @@ public class TrainingScoreView : MonoBehaviour
 		if (score < map.Star1)
 		{
 			// With Star1=100, a score of 50 fills the bar to 0.1.
-			ratio = (float)score * 0.2f / (float)map.Star1;
+			ratio = score * 0.2f / map.Star1;
 		}
 		else if (score < map.Star2)
 		{
 			// Every star up to the threshold passed lights, even when one update passes two.
-			// startActive counts the lit stars, and only ResetView lowers it.
-			if (this.startActive == 0)
+			// activeStars counts the lit stars, and only ResetView lowers it.
+			if (this.activeStars == 0)
 			{
 				this.ActiveStar(this.star1);
-				this.startActive = 1;
+				this.activeStars = 1;
 			}
-			ratio = (float)score * 0.5f / (float)map.Star2;
+			ratio = score * 0.5f / map.Star2;
 		}
 		else if (score < map.Star3)
 		{
-			if (this.startActive < 2)
+			if (this.activeStars < 2)
 			{
 				this.ActiveStar(this.star1);
 				this.ActiveStar(this.star2);
-				this.startActive = 2;
+				this.activeStars = 2;
 			}
-			ratio = (float)score * 0.8f / (float)map.Star3;
+			ratio = score * 0.8f / map.Star3;
 		}
 		else
 		{
-			if (this.startActive < 3)
+			if (this.activeStars < 3)
 			{
 				this.ActiveStar(this.star1);
 				this.ActiveStar(this.star2);
 				this.ActiveStar(this.star3);
-				this.startActive = 3;
+				this.activeStars = 3;
 			}
 			// A score equal to Star3 gives 0.85, rising to 0.9 at twice Star3.
-			ratio = 0.8f + (float)score * 0.1f / (float)(map.Star3 + map.Star3);
+			ratio = 0.8f + score * 0.1f / (map.Star3 + map.Star3);
 		}
 		// Stores the number of lit stars, not the highest threshold the score has passed.
-		Model.playerInfo.star = this.startActive;
+		Model.playerInfo.star = this.activeStars;
 		this.UpdateProcessBarScore(ratio);
 	}
 }

@@ -91,7 +91,7 @@ public class ButtonTrainingView : MonoBehaviour
 		if(GoogleAnalytics.instance){
 		    // Operation is logged to analytics under the screen name Math, and other names pass
 		    // through unchanged.
-		    string mapname = mapName.ToString()=="Operation"?"Math":mapName.ToString();
+		    string mapname = mapName=="Operation"?"Math":mapName;
 			GoogleAnalytics .instance.LogScreen(mapname);
 		}
 		

@@ -141,7 +141,7 @@ public class ImageControlGUI : MonoBehaviour
         {
             return;
         }
-        TweenColor.Begin((GameObject)goQuest, timeFadeOut, colorOut);
+        TweenColor.Begin(goQuest, timeFadeOut, colorOut);
         com.briribex.Async.Call(() =>
         {
             FadeInQuestGo(goQuest, timeFadeOut, timeFadeIn, ColorIn, colorOut);
@@ -153,7 +153,7 @@ public class ImageControlGUI : MonoBehaviour
         {
             return;
         }
-        TweenColor.Begin((GameObject)goQuest, timeFadeIn, ColorIn);
+        TweenColor.Begin(goQuest, timeFadeIn, ColorIn);
         com.briribex.Async.Call(() =>
         {
             FadeOutQuestGo(goQuest, timeFadeOut, timeFadeIn, ColorIn, colorOut);
@@ -348,7 +348,7 @@ public class ImageControlGUI : MonoBehaviour
         {
             return;
         }
-        TweenScale.Begin((GameObject)ui.gameObject, timeFadeOut, upScale);
+        TweenScale.Begin(ui.gameObject, timeFadeOut, upScale);
         com.briribex.Async.Call(() =>
         {
             FadeInStroke(timeFadeOut, timeFadeIn, ui, colorIn, colorOut, baseScale, upScale);
@@ -361,7 +361,7 @@ public class ImageControlGUI : MonoBehaviour
             return;
         }
         // Both halves of the loop use timeFadeOut; timeFadeIn is passed along but not used here.
-        TweenScale.Begin((GameObject)ui.gameObject, timeFadeOut, baseScale);
+        TweenScale.Begin(ui.gameObject, timeFadeOut, baseScale);
         com.briribex.Async.Call(() =>
         {
             FadeOutStroke(timeFadeOut, timeFadeIn, ui, colorIn, colorOut, baseScale, upScale);
@@ -387,7 +387,7 @@ public class ImageControlGUI : MonoBehaviour
         {
             return;
         }
-        TweenScale.Begin((GameObject)ui.gameObject, timeFadeOut, downScale);
+        TweenScale.Begin(ui.gameObject, timeFadeOut, downScale);
         com.briribex.Async.Call(() =>
         {
             FadeInImage(timeFadeOut, timeFadeIn, ui, colorIn, colorOut, baseScale, downScale);
@@ -399,7 +399,7 @@ public class ImageControlGUI : MonoBehaviour
         {
             return;
         }
-        TweenScale.Begin((GameObject)ui.gameObject, timeFadeIn, baseScale);
+        TweenScale.Begin(ui.gameObject, timeFadeIn, baseScale);
         com.briribex.Async.Call(() =>
         {
             FadeOutImage(timeFadeOut, timeFadeIn, ui, colorIn, colorOut, baseScale, downScale);

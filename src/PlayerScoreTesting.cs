@@ -59,7 +59,6 @@ public class PlayerScoreTesting
 	
 	public Hashtable getHash()
 	{
-		Hashtable retVal;
 		Hashtable hash = new Hashtable();		
 		hash.Add("Days", Days);
 		hash.Add("ChapterName", ChapterName);	
@@ -67,7 +66,6 @@ public class PlayerScoreTesting
 		hash.Add("Score", Score);
 		// Stores only the date part as eight digits so the hash constructor can split it back.
 		hash.Add("CreateDate", CreateDate.ToString("yyyyMMdd"));
-		retVal = hash;
-		return retVal;
+		return hash;
 	}
 }

@@ -22,13 +22,13 @@ public class EffectBonus : MonoBehaviour
         // Only scores 2–4 have an image. Any other value leaves the sprite name empty.
         switch (score)
         {
-            case 4:
+            case Config.ScoreAmazing:
                 imageName = Texturekeys.AMAZING_SCORE;
                 break;
-            case 3:
+            case Config.ScoreExcellence:
                 imageName = Texturekeys.EXCELLENCE_SCORE;
                 break;
-            case 2:
+            case Config.ScoreGood:
                 imageName = Texturekeys.GOOD_SCORE;
                 break;
         }

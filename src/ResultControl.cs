@@ -461,13 +461,13 @@ public class ResultControl : MonoBehaviour {
 		MechanicConfig mechanicConfig = this.gameController.getCurrenMechanicConfig();
 
 		if (timeAnswer < mechanicConfig.TimeAmazing) {
-			score = 4;				
+			score = Config.ScoreAmazing;				
 		}
 		else if (timeAnswer < mechanicConfig.TimeExcellent) {
-			score = 3;				
+			score = Config.ScoreExcellence;				
 		}
 		else if (timeAnswer < mechanicConfig.TimeGood) {
-			score = 2;				
+			score = Config.ScoreGood;				
 		}
 		else {		
 			score = 1;				
@@ -541,13 +541,13 @@ public class ResultControl : MonoBehaviour {
 	// show sound effect by score
 	void ShowSoundScore(int score)
 	{
-		if (score >= 4) {
+		if (score >= Config.ScoreAmazing) {
 			SoundManager.PlaySound(KAudioClip.AMAZING);			
 		}
-		else if (score >= 3) {
+		else if (score >= Config.ScoreExcellence) {
 			SoundManager.PlaySound(KAudioClip.EXCELLENT);			
 		}
-		else if (score >= 2) {
+		else if (score >= Config.ScoreGood) {
 			SoundManager.PlaySound(KAudioClip.GOOD);	
 		}
 		else {
